@@ -20,8 +20,7 @@ public class CharacterScale : MonoBehaviour {
 			transform.localScale -= new Vector3 (scaleSpeed * Time.deltaTime, scaleSpeed * Time.deltaTime, scaleSpeed * Time.deltaTime);
 			if (transform.localScale.x <= 0.3f) {
 				down = false;
-				// The lower clamp flattens z to 0.015 rather than 0.3, unlike the upper clamp.
-				transform.localScale = new Vector3(0.3f,0.3f,0.015f);
+				transform.localScale = new Vector3(0.3f,0.3f,0.3f);
 			}
 		}
 	}

@@ -35,14 +35,12 @@ public class EndMenuSetup : MonoBehaviour {
 
     void calcTime(){
 
-        // Expects "laikas" to hold a parseable date; a missing or malformed value makes
-        // DateTime.Parse throw here and in setup.
-        var cd = DateTime.Parse(PlayerPrefs.GetString("laikas"));
+        // An unset "laikas" reads as now, so the first gift is there at once.
+        var cd = DateTime.Parse(PlayerPrefs.GetString("laikas", DateTime.UtcNow.ToString()));
         TimeSpan result = cd - DateTime.UtcNow;
         string days = String.Empty;
-        // Only the Minutes component is shown, so a wait of 1 h 5 min displays as 5, and a time
-        // already passed gives zero or a negative number.
-        days = result.Minutes.ToString();
+        // The whole wait in minutes; a time already passed gives zero or a negative number.
+        days = ((int)result.TotalMinutes).ToString();
 
         nextGift.transform.GetChild(1).GetComponent<Text>().text = days + " " + Localizations.manager.GetComponent<Localizations>().translations[Localizations.lang][8];
     }
@@ -78,7 +76,7 @@ public class EndMenuSetup : MonoBehaviour {
         }
 
         // gift vs next
-        if(DateTime.UtcNow.AddSeconds(60).CompareTo(DateTime.Parse(PlayerPrefs.GetString("laikas"))) >= 0){
+        if(DateTime.UtcNow.AddSeconds(60).CompareTo(DateTime.Parse(PlayerPrefs.GetString("laikas", DateTime.UtcNow.ToString()))) >= 0){
             nextGift.SetActive(false);
             gift.SetActive(true);
             gift.GetComponent<Animator>().Play("end_line_appear", -1, 0f);

@@ -14,11 +14,9 @@ public class ExplosionFxMovementRightSide : MonoBehaviour {
     // Use this for initialization
     void Start () {
         rotationSpeed = UnityEngine.Random.Range(minRotationSpeed, maxRotationSpeed);
-        ySpeed = UnityEngine.Random.Range(minYSpeed, maxYSpeed);
+        startYSpeed = ySpeed = UnityEngine.Random.Range(minYSpeed, maxYSpeed);
 
-        // The fall speed is capped by the starting horizontal speed here, not the vertical one as
-        // on the left side.
-        startYSpeed = xSpeed = UnityEngine.Random.Range(minXSpeed, maxXSpeed);
+        xSpeed = UnityEngine.Random.Range(minXSpeed, maxXSpeed);
     }
 	
 	// Update is called once per frame

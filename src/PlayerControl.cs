@@ -365,6 +365,7 @@ public class PlayerControl : MonoBehaviour {
     /// </summary>
     public void gameOver()
     {
+        AdsManager.skaitliukas++;
         lastLostWith = PlayerPrefs.GetInt("selected");
 
         Dictionary<string, string> parameters = new Dictionary<string, string>();
