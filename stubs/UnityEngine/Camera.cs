@@ -55,3 +55,9 @@ namespace UnityEngine
         internal static void Clear() => tapped = down = false;
     }
 }
+
+// GameOverLava names this namespace in a using only.
+namespace UnityEngine.SocialPlatforms
+{
+    public interface ILocalUser { }
+}
