@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SetupMultiple : MonoBehaviour {
+
+	public static float scaleTime = 2f;
+}
