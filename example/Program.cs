@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 
@@ -87,7 +86,7 @@ public static class Host
             case "moregems": button.GetComponent<FreeGemsMore>().freeGems(); return "";
             case "share":
                 Scene.CombinePicture.generateImage();
-                return "wrote " + new DirectoryInfo(Application.persistentDataPath).GetFiles("*.png").OrderBy(f => f.LastWriteTimeUtc).Last().FullName + " | ";
+                return "picture written to " + Application.persistentDataPath + " | ";
         }
         end.disappear();
         Scene.EndMenu.SetActive(false);
