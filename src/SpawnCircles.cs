@@ -57,6 +57,8 @@ public class SpawnCircles : MonoBehaviour {
 		for (int i = 0; i < startCount; i++) {
 			spawnAt(Camera.main.transform.position.y + (i + 1) * step);
 		}
+		// A jump caught by the elevator is over, so the next tap jumps again.
+		PlayerControl.trigger = false;
 		GameObject p1 = GameObject.FindGameObjectWithTag("P1");
 		p1.GetComponent<PlayerControl>().enabled = true;
 		p1.GetComponentInChildren<HitTrigger>().enabled = true;
