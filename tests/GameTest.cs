@@ -23,6 +23,7 @@ public abstract class GameTest : IDisposable
         PlayerControl.trigger = false; PlayerControl.gameOverIs = false; HitTrigger.hit = false;
         PlayerControl.minCircleSize = 0.3f; PlayerControl.maxCircleSpeed = 130f;
         CameraMovement.scaleTime = 1f; CircleStart.scaleTime = 2f; CircleOnLineStart.scaleTime = 2f;
+        ExplosionFxMovementLeftSide.scaleTime = 1f; ExplosionFxMovementRightSide.scaleTime = 1f;
         AdsManager.skaitliukas = 0; ElevatorCatch.valid = 1; SpawnExplosion.valid = 1; FadeLavaSound.skaitliukas = 0;
         CameraTeleport.playNext = null; EndMenuSetup.showNextGift = false; PrizeMachineToMenu.status = 1;
         HZInterstitialAd.Reset(); HZIncentivizedAd.Reset(); FlurryAnalytics.Reset(); PlayGameServices.Reset();

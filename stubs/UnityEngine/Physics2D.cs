@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's 2D trigger colliders: plain own code, not the engine. Circles
-// overlap by centre and scaled radius, polygons and boxes by their world axis-aligned box.
+// overlap by centre and scaled radius, polygons by their world axis-aligned box.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -39,12 +39,6 @@ namespace UnityEngine
     {
         public Vector2[] points = { new Vector2(-0.5f, -0.5f), new Vector2(0.5f, -0.5f), new Vector2(0.5f, 0.5f), new Vector2(-0.5f, 0.5f) };
         internal override (Vector2 min, Vector2 max) Box() => BoxOf(points);
-    }
-
-    public class BoxCollider2D : Collider2D
-    {
-        public Vector2 size = Vector2.one;
-        internal override (Vector2 min, Vector2 max) Box() => BoxOf(new[] { size / -2f, size / 2f, new Vector2(size.x, -size.y) / 2f, new Vector2(-size.x, size.y) / 2f });
     }
 
     public static class Physics2D
