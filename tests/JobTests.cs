@@ -168,6 +168,20 @@ public class JobTests : GameTest
     }
 
     [Fact]
+    public void Job07_LavaArcEndsOffScreen()
+    {
+        GameOverLava arc = Scene.Player.GetComponent<GameOverLava>();
+        P1.position = new Vector3(1f, 0f, 0f);
+        arc.enabled = true;
+        Host.Wait(0.5f);
+        Assert.True(P1.position.x > 1.4f);
+        Assert.Contains(Engine.Objects, o => o.name == "flame(Clone)");
+        FramesUntil(() => PlayerControl.gameOverIs);
+        Assert.True(Scene.EndMenu.activeSelf);
+        Assert.False(arc.enabled);
+    }
+
+    [Fact]
     public void Job08_Elevator()
     {
         JumpAndLand();
