@@ -287,7 +287,7 @@ public class JobTests : GameTest
     {
         Lose();
         Host.Press("share");
-        byte[] png = File.ReadAllBytes(Path.Combine(folder, "DrillUp.png"));
+        byte[] png = File.ReadAllBytes(Directory.GetFiles(folder, "*.png").Single());
         Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A }, png.Take(8));
     }
 
