@@ -33,6 +33,5 @@ namespace UnityEngine
             oneShotCount++;
         }
 
-        public void Stop() { isPlaying = false; }
     }
 }

@@ -64,7 +64,6 @@ namespace UnityEngine
 
         public static void SetString(string key, string value) { Prefs[key] = value; }
 
-        public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
 
         public static void DeleteAll()
         {
