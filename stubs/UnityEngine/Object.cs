@@ -34,7 +34,6 @@ namespace UnityEngine
         internal bool active = true;
         public string tag = "Untagged";
         public Transform transform { get; }
-        public GameObject gameObject => this;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name)
@@ -128,7 +127,6 @@ namespace UnityEngine
         internal GameObject owner;
         public GameObject gameObject => owner;
         public Transform transform => owner.transform;
-        public string tag { get => owner.tag; set => owner.tag = value; }
         public override string name { get => owner.name; set => owner.name = value; }
         internal override bool Dead => destroyed || owner is null || owner.Dead;
         public T GetComponent<T>() where T : class => owner.GetComponent<T>();

@@ -7,15 +7,16 @@ namespace UnityEngine
 {
     public static class Application
     {
-        static string path;
+        static string path, created;
 
-        // Like a device's data folder, it exists whenever it is asked for.
+        // Like a device's data folder, it exists whenever it is asked for (made once per folder, as
+        // PlayerPrefs asks for it on every read).
         public static string persistentDataPath
         {
             get
             {
                 string p = path ?? Path.Combine(Directory.GetCurrentDirectory(), "persistent");
-                Directory.CreateDirectory(p);
+                if (p != created) { Directory.CreateDirectory(p); created = p; }
                 return p;
             }
             set { path = value; }
@@ -63,7 +64,6 @@ namespace UnityEngine
         }
 
         public static void SetString(string key, string value) { Prefs[key] = value; }
-
 
         public static void DeleteAll()
         {

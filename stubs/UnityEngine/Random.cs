@@ -11,7 +11,6 @@ namespace UnityEngine
 
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 
-
         public static Vector2 insideUnitCircle
         {
             get
