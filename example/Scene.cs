@@ -83,9 +83,7 @@ public static class Scene
         Text store = Label("store", mainMenu), best1 = Label("best", mainMenu);
         GameObject moreMenu = Off(Obj("MoreMenu", canvas));
         moreMenu.AddComponent<FreeGemsMore>();
-        GameObject moreButton = Obj("more_button", moreMenu);
-        moreButton.AddComponent<Image>();
-        moreButton.AddComponent<Button>();
+        ImageButton("more_button", moreMenu);
         GameObject gemsMenu = Obj("GemsMenu", canvas);
         gemsMenu.AddComponent<Animator>();
         GameObject gemsUpdate = Obj("gems_update", gemsMenu);
@@ -95,9 +93,7 @@ public static class Scene
         Label("score_text", inGameScore);
         GameObject inGameMenu = Obj("InGameMenu", canvas);
         inGameMenu.AddComponent<Animator>();
-        PauseButton = Off(Obj("pause", inGameMenu));
-        PauseButton.AddComponent<Image>();
-        PauseButton.AddComponent<Button>();
+        PauseButton = Off(ImageButton("pause", inGameMenu));
         Add<Btn_pause>(PauseButton, b => { b.pauseImage = new Sprite { name = "pause" }; b.playImage = new Sprite { name = "play" }; });
         GameObject tutorial = Obj("Tutorial", canvas);
         Text tapGame = Label("tap_to_jump", tutorial), collect = Label("collect_gems", tutorial), dontTouch = Label("dont_touch_lava", tutorial);
@@ -108,9 +104,7 @@ public static class Scene
         EndMenu.AddComponent<Animator>();
         GameObject freeRow = Row("freeGems"), spinRow = Row("spin"), giftRow = Row("gift"), nextRow = Row("nextGift"), shareRow = Row("share");
         Text freeText = Label("text", freeRow);
-        GameObject freeButton = Obj("button", freeRow);
-        freeButton.AddComponent<Image>();
-        freeButton.AddComponent<Button>();
+        ImageButton("button", freeRow);
         freeRow.AddComponent<FreeGemsEnd>();
         Text winText = Label("text", spinRow), giftText = Label("text", giftRow), shareText = Label("text", shareRow);
         Text nextText = Label("text", nextRow), minutes = Label("minutes", nextRow);
@@ -343,6 +337,14 @@ public static class Scene
     static T Disabled<T>(T b) where T : Behaviour { b.enabled = false; return b; }
 
     static Text Label(string name, GameObject parent) => Obj(name, parent).AddComponent<Text>();
+
+    static GameObject ImageButton(string name, GameObject parent)
+    {
+        GameObject go = Obj(name, parent);
+        go.AddComponent<Image>();
+        go.AddComponent<Button>();
+        return go;
+    }
 
     static void Sound(GameObject go) => go.AddComponent<AudioSource>().clip = new AudioClip { name = go.name };
 
