@@ -31,8 +31,10 @@ public class AdsManager : MonoBehaviour {
 				gemsUpdate.GetComponent<GemsUpdate>().updateGems();
 				gemsUpdate.transform.GetComponentInParent<Animator>().Play("gems_menu_addcoins", -1, 0f);
 			}
-			// FreeGemsEnd hid the end menu before the video; it comes back whenever the video closes.
+			// FreeGemsEnd hid the end menu and the gem counter before the video; they come back whenever
+			// the video closes.
 			if (adState == "hide") {
+				GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().gemsUpdate.SetActive(true);
 				GetComponent<EndMenuAgain>().endMenuAgain();
 				HZIncentivizedAd.Fetch();
 			}

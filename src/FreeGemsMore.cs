@@ -47,7 +47,7 @@ public class FreeGemsMore : MonoBehaviour {
                 resultCallback = result =>
                 {
                     // Gems are added only on a fully watched video; skipped or failed results give
-                    // nothing.
+                    // nothing, but bring the counter and the button back.
                     if(result.ToString() == "Finished"){
                         PlayerPrefs.SetInt("gems", PlayerPrefs.GetInt("gems") + AdsManager.reward);
                         PlayerPrefs.Save();
@@ -56,6 +56,9 @@ public class FreeGemsMore : MonoBehaviour {
                         gemsUpdate.SetActive(true);
                         gemsUpdate.GetComponent<GemsUpdate>().updateGems();
                         gemsUpdate.transform.GetComponentInParent<Animator>().Play("gems_menu_addcoins", -1, 0f);
+                    }else{
+                        updateButton();
+                        gemsUpdate.SetActive(true);
                     }
                 }
             });
