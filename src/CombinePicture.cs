@@ -42,6 +42,7 @@ public class CombinePicture : MonoBehaviour {
                 // Blends by hand with straight alpha: foreground times alpha, plus background
                 // times (1 - alpha).
                 Color ForeColour = Overlay.GetPixel(x, y) * Overlay.GetPixel(x, y).a;
+                ForeColour.a = Overlay.GetPixel(x, y).a;
                 // The character is drawn at the offset (81, 64).
                 Color Backolour = newTexture.GetPixel(x+81, y+64) * (1 - ForeColour.a);
                 newTexture.SetPixel(x + 81, y + 64, Backolour + ForeColour);
@@ -52,6 +53,7 @@ public class CombinePicture : MonoBehaviour {
             for (int x = 0; x < ss_logo.width; x++)
             {
                 Color ForeColour = ss_logo.GetPixel(x, y) * ss_logo.GetPixel(x, y).a;
+                ForeColour.a = ss_logo.GetPixel(x, y).a;
                 Color Backolour = newTexture.GetPixel(x, y) * (1 - ForeColour.a);
                 newTexture.SetPixel(x, y, Backolour + ForeColour);
             }
@@ -64,11 +66,12 @@ public class CombinePicture : MonoBehaviour {
         {
             // The score sheet holds one label per band of rows. This band is also used in the
             // default branch.
-            for (int y = 193; y <= score.height; y++)
+            for (int y = 193; y < score.height; y++)
             {
-                for (int x = 0; x <= score.width; x++)
+                for (int x = 0; x < score.width; x++)
                 {
                     Color ForeColour = score.GetPixel(x, y) * score.GetPixel(x, y).a;
+                    ForeColour.a = score.GetPixel(x, y).a;
                     Color Backolour = newTexture.GetPixel(x + 561, y + 35) * (1 - ForeColour.a);
                     newTexture.SetPixel(x + 561, y + 35, Backolour + ForeColour);
                 }
@@ -78,9 +81,10 @@ public class CombinePicture : MonoBehaviour {
         {
             for (int y = 6; y <= 64; y++)
             {
-                for (int x = 0; x <= score.width; x++)
+                for (int x = 0; x < score.width; x++)
                 {
                     Color ForeColour = score.GetPixel(x, y) * score.GetPixel(x, y).a;
+                    ForeColour.a = score.GetPixel(x, y).a;
                     Color Backolour = newTexture.GetPixel(x + 561, y + 227) * (1 - ForeColour.a);
                     newTexture.SetPixel(x + 561, y + 227, Backolour + ForeColour);
                 }
@@ -90,9 +94,10 @@ public class CombinePicture : MonoBehaviour {
         {
             for (int y = 129; y <= 192; y++)
             {
-                for (int x = 0; x <= score.width; x++)
+                for (int x = 0; x < score.width; x++)
                 {
                     Color ForeColour = score.GetPixel(x, y) * score.GetPixel(x, y).a;
+                    ForeColour.a = score.GetPixel(x, y).a;
                     Color Backolour = newTexture.GetPixel(x + 561, y + 99) * (1 - ForeColour.a);
                     newTexture.SetPixel(x + 561, y + 99, Backolour + ForeColour);
                 }
@@ -102,9 +107,10 @@ public class CombinePicture : MonoBehaviour {
         {
             for (int y = 65; y <= 128; y++)
             {
-                for (int x = 0; x <= score.width; x++)
+                for (int x = 0; x < score.width; x++)
                 {
                     Color ForeColour = score.GetPixel(x, y) * score.GetPixel(x, y).a;
+                    ForeColour.a = score.GetPixel(x, y).a;
                     Color Backolour = newTexture.GetPixel(x + 561, y + 163) * (1 - ForeColour.a);
                     newTexture.SetPixel(x + 561, y + 163, Backolour + ForeColour);
                 }
@@ -112,11 +118,12 @@ public class CombinePicture : MonoBehaviour {
         }
         else // en, es, it
         {
-            for (int y = 193; y <= score.height; y++)
+            for (int y = 193; y < score.height; y++)
             {
-                for (int x = 0; x <= score.width; x++)
+                for (int x = 0; x < score.width; x++)
                 {
                     Color ForeColour = score.GetPixel(x, y) * score.GetPixel(x, y).a;
+                    ForeColour.a = score.GetPixel(x, y).a;
                     Color Backolour = newTexture.GetPixel(x + 561, y + 35) * (1 - ForeColour.a);
                     newTexture.SetPixel(x + 561, y + 35, Backolour + ForeColour);
                 }
@@ -131,11 +138,12 @@ public class CombinePicture : MonoBehaviour {
             // The digit sheet is a strip of 57-pixel-wide glyphs ordered 0 through 9.
             int scorePos = int.Parse(scoreString[k].ToString()) * 57;
             int scoreEnd = scorePos + 57;
-            for (int y = 0; y <= numbers.height; y++)
+            for (int y = 0; y < numbers.height; y++)
             {
-                for (int x = scorePos; x <= scoreEnd; x++)
+                for (int x = scorePos; x < scoreEnd; x++)
                 {
                     Color ForeColour = numbers.GetPixel(x, y) * numbers.GetPixel(x, y).a;
+                    ForeColour.a = numbers.GetPixel(x, y).a;
                     Color Backolour = newTexture.GetPixel(length + x - scorePos, y + 109) * (1 - ForeColour.a);
                     newTexture.SetPixel(length+(x - scorePos), y + 109, Backolour + ForeColour);
                 }
