@@ -17,7 +17,7 @@ public class ExplosionRocks : MonoBehaviour {
         // The bound is re-rolled each pass, so the number of rocks spawned varies and is between 2
         // and 4.
         for (int i = 0; i < UnityEngine.Random.Range(2, 5); i++) {
-            GameObject er = Instantiate(rocks[UnityEngine.Random.Range(0, rocks.Count)], transform.position, Quaternion.Euler(new Vector3(0, 0, UnityEngine.Random.Range(0f, 360f)))) as GameObject;
+            GameObject er = Instantiate(rocks[UnityEngine.Random.Range(0, rocks.Count)], transform.position, Quaternion.Euler(new Vector3(0, 0, UnityEngine.Random.Range(0f, 360f))));
             // Scale sign picks the throw side: positive flips enable the right-moving script,
             // negative the left-moving one.
             if(transform.localScale.x > 0){

@@ -78,7 +78,7 @@ public class GemCollect : MonoBehaviour {
                 Sounds.manager.GetComponent<Sounds>().PlayMusic(Sounds.manager.GetComponents<AudioSource>()[13]);
                 p1.GetComponent<PlayerControl>().gameOverLava();
                 p1.GetComponent<PlayerControl>().enabled = false;
-                var die = Instantiate(char_die, p1.transform.position, Quaternion.identity) as GameObject;
+                var die = Instantiate(char_die, p1.transform.position, Quaternion.identity);
 
                 // The player is carried by the death animation's first child from here on.
                 p1.transform.parent = die.transform.GetChild(0).transform;

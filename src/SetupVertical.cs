@@ -33,7 +33,7 @@ public class SetupVertical : MonoBehaviour {
         speed = Random.Range(speedMin, speedMax);
         spawnCircles = GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().SpawnCircles.GetComponent<SpawnCircles>();
         GameObject circleGame; // spheres, that jump out
-        circleGame = Instantiate(spawnCircles.circlesOnly[Random.Range(0, spawnCircles.circlesOnly.Count)], Vector3.zero, Quaternion.identity) as GameObject;
+        circleGame = Instantiate(spawnCircles.circlesOnly[Random.Range(0, spawnCircles.circlesOnly.Count)], Vector3.zero, Quaternion.identity);
         float scaleSpheres = Random.Range(circleGame.GetComponent<CircleOnlyVerticalStart>().scaleMin, circleGame.GetComponent<CircleOnlyVerticalStart>().scaleMax);
         circleGame.transform.parent = transform;
         circleGame.transform.localPosition = transform.GetChild(0).transform.localPosition;

@@ -72,7 +72,7 @@ public class SpawnCircles : MonoBehaviour {
 		if (circleStart != null) {
 			x = Random.Range(circleStart.xMin, circleStart.xMax);
 		}
-		GameObject obstacle = Instantiate(prefab, new Vector3(x, y, 0f), Quaternion.identity) as GameObject;
+		GameObject obstacle = Instantiate(prefab, new Vector3(x, y, 0f), Quaternion.identity);
 		circles.Add(obstacle);
 		skaitliukas++;
 		if (circleStart != null) {

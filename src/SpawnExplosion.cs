@@ -34,7 +34,7 @@ public class SpawnExplosion : MonoBehaviour {
 					x = Camera.main.ScreenToWorldPoint(new Vector3(Mathf.Min(Screen.width, Screen.height), 0, 0)).x;
 				}
 				float camY = Camera.main.transform.position.y;
-				GameObject ex = Instantiate(explosion, new Vector3(x, Random.Range(camY - 4f, camY + 4f), 0f), Quaternion.identity) as GameObject;
+				GameObject ex = Instantiate(explosion, new Vector3(x, Random.Range(camY - 4f, camY + 4f), 0f), Quaternion.identity);
 				// The x scale's sign tells ExplosionRocks the side: positive throws the debris right.
 				Vector3 scale = ex.transform.localScale;
 				ex.transform.localScale = new Vector3(left ? Mathf.Abs(scale.x) : -Mathf.Abs(scale.x), scale.y, scale.z);

@@ -11,7 +11,7 @@ public class GemCollectTests : GameTest
     [InlineData(true, 5, 4)]
     public void GemAddsOnce(bool red, int gems, int sound)
     {
-        GameObject gem = (GameObject)Object.Instantiate(red ? Scene.GemRed : Scene.Gem, Body.position, Quaternion.identity);
+        GameObject gem = Object.Instantiate(red ? Scene.GemRed : Scene.Gem, Body.position, Quaternion.identity);
         Host.Frame();
         Host.Frame();
 

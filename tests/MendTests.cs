@@ -42,7 +42,7 @@ public class MendTests : GameTest
     {
         Host.Frame(); // lets the obstacles' late starts draw their numbers first
         UnityEngine.Random.InitState(3);
-        GameObject rock = (GameObject)UnityEngine.Object.Instantiate(Scene.Rock, Vector3.zero, Quaternion.identity);
+        GameObject rock = UnityEngine.Object.Instantiate(Scene.Rock, Vector3.zero, Quaternion.identity);
         rock.GetComponent<T>().enabled = true;
         var path = new List<Vector3>();
         for (int i = 0; i < 900 && rock != null; i++) { Host.Frame(); if (rock != null) path.Add(rock.transform.position); }
