@@ -59,34 +59,26 @@ public class ElevatorCatch : MonoBehaviour {
 		foreach (GameObject circle in GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().SpawnCircles.GetComponent<SpawnCircles>().circles){
 			Destroy(circle);
 		}
-		var go1 = GameObject.FindGameObjectsWithTag("OneLine");
-		foreach (GameObject oneline in go1){
-			Destroy(oneline);
+		foreach (GameObject oneLine in GameObject.FindGameObjectsWithTag("OneLine")){
+			Destroy(oneLine);
 		}
-		var go2 = GameObject.FindGameObjectsWithTag("MultipleLine");
-		foreach (GameObject oneline in go2){
-			Destroy(oneline);
+		foreach (GameObject multipleLine in GameObject.FindGameObjectsWithTag("MultipleLine")){
+			Destroy(multipleLine);
 		}
-		var go3 = GameObject.FindGameObjectsWithTag("Gem");
-		foreach (GameObject oneline in go3){
-			Destroy(oneline);
+		foreach (GameObject gem in GameObject.FindGameObjectsWithTag("Gem")){
+			Destroy(gem);
 		}
-		var go4 = GameObject.FindGameObjectsWithTag("Rock");
-		foreach (GameObject oneline in go4){
-			Destroy(oneline);
+		foreach (GameObject rock in GameObject.FindGameObjectsWithTag("Rock")){
+			Destroy(rock);
 		}
-		var go5 = GameObject.FindGameObjectsWithTag("Big");
-		foreach (GameObject oneline in go5){
-			Destroy(oneline);
+		foreach (GameObject big in GameObject.FindGameObjectsWithTag("Big")){
+			Destroy(big);
 		}
-		var go6 = GameObject.FindGameObjectsWithTag("Vertical");
-		foreach (GameObject oneline in go6){
-			Destroy(oneline);
+		foreach (GameObject vertical in GameObject.FindGameObjectsWithTag("Vertical")){
+			Destroy(vertical);
 		}
-		var go7 = GameObject.FindGameObjectsWithTag("WindUp");
-		foreach (GameObject oneline in go7){
-			
-			Destroy(oneline);
+		foreach (GameObject windUp in GameObject.FindGameObjectsWithTag("WindUp")){
+			Destroy(windUp);
 		}
 		GameObject.FindGameObjectWithTag ("Refs").GetComponent<Refs> ().SpawnCircles.GetComponent<SpawnCircles> ().circles.Clear ();
 	}
