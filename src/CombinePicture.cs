@@ -18,9 +18,8 @@ public class CombinePicture : MonoBehaviour {
     public void generateImage()
     {
         BackgroundTex = backgrounds[Random.Range(0, backgrounds.Count)];
-        int number = PlayerControl.lastLostWith;
         // lastLostWith must be a valid index into drillers.
-        ForegroundTex = drillers[number];
+        ForegroundTex = drillers[PlayerControl.lastLostWith];
         // The output matches the background's size. The overlays are placed at fixed pixel offsets
         // that assume that layout.
         newTex = new Texture2D(BackgroundTex.width, BackgroundTex.height, TextureFormat.ARGB32, false);
@@ -44,8 +43,8 @@ public class CombinePicture : MonoBehaviour {
                 Color ForeColour = Overlay.GetPixel(x, y) * Overlay.GetPixel(x, y).a;
                 ForeColour.a = Overlay.GetPixel(x, y).a;
                 // The character is drawn at the offset (81, 64).
-                Color Backolour = newTexture.GetPixel(x+81, y+64) * (1 - ForeColour.a);
-                newTexture.SetPixel(x + 81, y + 64, Backolour + ForeColour);
+                Color BackColour = newTexture.GetPixel(x+81, y+64) * (1 - ForeColour.a);
+                newTexture.SetPixel(x + 81, y + 64, BackColour + ForeColour);
             }
         }
         for (int y = 0; y < ss_logo.height; y++)
@@ -54,8 +53,8 @@ public class CombinePicture : MonoBehaviour {
             {
                 Color ForeColour = ss_logo.GetPixel(x, y) * ss_logo.GetPixel(x, y).a;
                 ForeColour.a = ss_logo.GetPixel(x, y).a;
-                Color Backolour = newTexture.GetPixel(x, y) * (1 - ForeColour.a);
-                newTexture.SetPixel(x, y, Backolour + ForeColour);
+                Color BackColour = newTexture.GetPixel(x, y) * (1 - ForeColour.a);
+                newTexture.SetPixel(x, y, BackColour + ForeColour);
             }
         }
         AndroidJavaObject androidLocale = new AndroidJavaClass("java/util/Locale").CallStatic<AndroidJavaObject>("getDefault");
@@ -72,8 +71,8 @@ public class CombinePicture : MonoBehaviour {
                 {
                     Color ForeColour = score.GetPixel(x, y) * score.GetPixel(x, y).a;
                     ForeColour.a = score.GetPixel(x, y).a;
-                    Color Backolour = newTexture.GetPixel(x + 561, y + 35) * (1 - ForeColour.a);
-                    newTexture.SetPixel(x + 561, y + 35, Backolour + ForeColour);
+                    Color BackColour = newTexture.GetPixel(x + 561, y + 35) * (1 - ForeColour.a);
+                    newTexture.SetPixel(x + 561, y + 35, BackColour + ForeColour);
                 }
             }
         }
@@ -85,8 +84,8 @@ public class CombinePicture : MonoBehaviour {
                 {
                     Color ForeColour = score.GetPixel(x, y) * score.GetPixel(x, y).a;
                     ForeColour.a = score.GetPixel(x, y).a;
-                    Color Backolour = newTexture.GetPixel(x + 561, y + 227) * (1 - ForeColour.a);
-                    newTexture.SetPixel(x + 561, y + 227, Backolour + ForeColour);
+                    Color BackColour = newTexture.GetPixel(x + 561, y + 227) * (1 - ForeColour.a);
+                    newTexture.SetPixel(x + 561, y + 227, BackColour + ForeColour);
                 }
             }
         }
@@ -98,8 +97,8 @@ public class CombinePicture : MonoBehaviour {
                 {
                     Color ForeColour = score.GetPixel(x, y) * score.GetPixel(x, y).a;
                     ForeColour.a = score.GetPixel(x, y).a;
-                    Color Backolour = newTexture.GetPixel(x + 561, y + 99) * (1 - ForeColour.a);
-                    newTexture.SetPixel(x + 561, y + 99, Backolour + ForeColour);
+                    Color BackColour = newTexture.GetPixel(x + 561, y + 99) * (1 - ForeColour.a);
+                    newTexture.SetPixel(x + 561, y + 99, BackColour + ForeColour);
                 }
             }
         }
@@ -111,8 +110,8 @@ public class CombinePicture : MonoBehaviour {
                 {
                     Color ForeColour = score.GetPixel(x, y) * score.GetPixel(x, y).a;
                     ForeColour.a = score.GetPixel(x, y).a;
-                    Color Backolour = newTexture.GetPixel(x + 561, y + 163) * (1 - ForeColour.a);
-                    newTexture.SetPixel(x + 561, y + 163, Backolour + ForeColour);
+                    Color BackColour = newTexture.GetPixel(x + 561, y + 163) * (1 - ForeColour.a);
+                    newTexture.SetPixel(x + 561, y + 163, BackColour + ForeColour);
                 }
             }
         }
@@ -124,15 +123,15 @@ public class CombinePicture : MonoBehaviour {
                 {
                     Color ForeColour = score.GetPixel(x, y) * score.GetPixel(x, y).a;
                     ForeColour.a = score.GetPixel(x, y).a;
-                    Color Backolour = newTexture.GetPixel(x + 561, y + 35) * (1 - ForeColour.a);
-                    newTexture.SetPixel(x + 561, y + 35, Backolour + ForeColour);
+                    Color BackColour = newTexture.GetPixel(x + 561, y + 35) * (1 - ForeColour.a);
+                    newTexture.SetPixel(x + 561, y + 35, BackColour + ForeColour);
                 }
             }
         }
         string scoreString = Refs.score.ToString();
         // Centers the digits in the area to the right of x = 352. With a width of 1024 and a
         // 3-digit score: 352 + (1024 - 352 - 171) / 2 = 602.
-        int length = 352+ (BackgroundTex.width- 352 - 57*scoreString.Length)/2; // start
+        int digitX = 352+ (BackgroundTex.width- 352 - 57*scoreString.Length)/2; // start
         for (int k = 0; k < scoreString.Length; k++)
         {
             // The digit sheet is a strip of 57-pixel-wide glyphs ordered 0 through 9.
@@ -144,11 +143,11 @@ public class CombinePicture : MonoBehaviour {
                 {
                     Color ForeColour = numbers.GetPixel(x, y) * numbers.GetPixel(x, y).a;
                     ForeColour.a = numbers.GetPixel(x, y).a;
-                    Color Backolour = newTexture.GetPixel(length + x - scorePos, y + 109) * (1 - ForeColour.a);
-                    newTexture.SetPixel(length+(x - scorePos), y + 109, Backolour + ForeColour);
+                    Color BackColour = newTexture.GetPixel(digitX + x - scorePos, y + 109) * (1 - ForeColour.a);
+                    newTexture.SetPixel(digitX+(x - scorePos), y + 109, BackColour + ForeColour);
                 }
             }
-            length += 57;
+            digitX += 57;
         }
         // Apply all the pixel color changes we set above
         newTexture.Apply();
