@@ -38,11 +38,10 @@ public class EndMenuSetup : MonoBehaviour {
         // An unset "laikas" reads as now, so the first gift is there at once.
         var cd = DateTime.Parse(PlayerPrefs.GetString("laikas", DateTime.UtcNow.ToString()));
         TimeSpan result = cd - DateTime.UtcNow;
-        string days = String.Empty;
         // The whole wait in minutes; a time already passed gives zero or a negative number.
-        days = ((int)result.TotalMinutes).ToString();
+        string minutes = ((int)result.TotalMinutes).ToString();
 
-        nextGift.transform.GetChild(1).GetComponent<Text>().text = days + " " + Localizations.manager.GetComponent<Localizations>().translations[Localizations.lang][8];
+        nextGift.transform.GetChild(1).GetComponent<Text>().text = minutes + " " + Localizations.manager.GetComponent<Localizations>().translations[Localizations.lang][8];
     }
 
     void setup(){
