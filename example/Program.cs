@@ -1,5 +1,5 @@
 // The engine's part: runs frames of 1/60 s, feeds taps and button presses, plays the few animation
-// events the jobs need, and prints one state line per command.
+// events the game needs, and prints one state line per command.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -7,8 +7,8 @@ using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
-// One test per job of shared/jobs.md, each started the way the job starts.
-public class JobTests : GameTest
+// One test per thing the game does, each started the way the player or the engine starts it.
+public class FeatureTests : GameTest
 {
     static Transform P1 => Scene.Player.transform;
     static Text Label(GameObject go) => go.transform.GetChild(0).GetComponent<Text>();
@@ -30,7 +30,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job01_SceneStart()
+    public void SceneStart()
     {
         Assert.Equal(2f, Refs.initialSpeedScale);
         for (int i = 0; i < 39; i++)
@@ -51,7 +51,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job02_TapToJump()
+    public void TapToJump()
     {
         Refs r = Scene.Refs;
         Label(r.InGameScore).text = "9";
@@ -73,7 +73,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job03_LandAndScore()
+    public void LandAndScore()
     {
         var circles = Scene.Spawner.circles;
         GameObject lowest = circles[0];
@@ -97,7 +97,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job04_Gems()
+    public void Gems()
     {
         GameObject gem = GameObject.FindGameObjectsWithTag("Gem").First();
         bool red = gem.name == "gem_red(Clone)";
@@ -113,7 +113,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job05_LoseOffScreen()
+    public void LoseOffScreen()
     {
         Lose();
         Assert.Equal(1, Sound(14).oneShotCount);
@@ -129,7 +129,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job06_EndMenu()
+    public void EndMenu()
     {
         Lose();
         EndMenuSetup e = Scene.EndMenuSetup;
@@ -148,7 +148,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job07_LavaDeath()
+    public void LavaDeath()
     {
         AudioSource lava = Scene.Lava.GetComponentInChildren<FadeLavaSound>().GetComponent<AudioSource>();
         Host.Wait(1.5f);
@@ -168,7 +168,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job07_LavaArcEndsOffScreen()
+    public void LavaArcEndsOffScreen()
     {
         GameOverLava arc = Scene.Player.GetComponent<GameOverLava>();
         P1.position = new Vector3(1f, 0f, 0f);
@@ -182,7 +182,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job08_Elevator()
+    public void Elevator()
     {
         JumpAndLand();
         ElevatorController control = Scene.Refs.elevatorController;
@@ -211,7 +211,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job09_Explosions()
+    public void Explosions()
     {
         JumpAndLand();
         SpawnExplosion spawner = Scene.Refs.spawnExplosion;
@@ -237,7 +237,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job10_LeaveEndMenu()
+    public void LeaveEndMenu()
     {
         Lose();
         Host.Press("restart");
@@ -253,7 +253,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job11_FreeGemsEnd()
+    public void FreeGemsInEndMenu()
     {
         AdsManager.skaitliukas = 4;
         Lose();
@@ -268,7 +268,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job12_FreeGemsMore()
+    public void FreeGemsInMoreWindow()
     {
         Host.Press("moregems");
         Assert.Equal(25, PlayerPrefs.GetInt("gems"));
@@ -283,7 +283,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job13_SharePicture()
+    public void SharePicture()
     {
         Lose();
         Host.Press("share");
@@ -292,7 +292,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job14_Pause()
+    public void Pause()
     {
         JumpAndLand();
         Btn_pause b = Scene.PauseButton.GetComponent<Btn_pause>();
@@ -311,7 +311,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job15_AnimationAndButtonEvents()
+    public void AnimationAndButtonEvents()
     {
         PlayerPrefs.SetInt("gems", 100);
         Lose();

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class MendTests : GameTest
+public class RegressionTests : GameTest
 {
     [Fact]
     public void GameOverCountsGamesForAds()
